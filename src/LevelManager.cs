@@ -545,9 +545,6 @@ public class LevelManager : MonoBehaviour
 		// Final check at 100 seconds decides between the aftermath scene and the failure banner.
 		if(advanceLevelCounter == 57 && advanceLevelTimer > 100f)
 		{
-			// The counter is overwritten with 2 just before it is tested, so the success branch is
-			// the one that runs.
-			destroyedPlanetsCounter = 2;
 			if(destroyedPlanetsCounter >= 2)
 			{
 				Ship player = GameObject.FindGameObjectWithTag("Player").GetComponent<Ship>();
