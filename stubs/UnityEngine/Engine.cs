@@ -80,6 +80,7 @@ namespace UnityEngine
 		/// </summary>
 		static void Step(List<GameObject> scene, float deltaTime)
 		{
+			List<SphereCollider> spheres = new List<SphereCollider>();
 			foreach(GameObject go in scene)
 			{
 				Rigidbody body = go.GetComponent<Rigidbody>();
@@ -92,10 +93,6 @@ namespace UnityEngine
 					}
 					go.transform.position = go.transform.position + body.velocity * deltaTime;
 				}
-			}
-			List<SphereCollider> spheres = new List<SphereCollider>();
-			foreach(GameObject go in scene)
-			{
 				SphereCollider sphere = go.GetComponent<SphereCollider>();
 				if(sphere != null)
 				{
