@@ -14,7 +14,7 @@ public class Ship : MonoBehaviour
 
 	private Vector3 movingDirection = Vector3.zero;
 	/// <summary>
-	/// Power above 4 matches no case and fires only the centre bullet.
+	/// 1 to 4; pickups stop at 4, the widest spread.
 	/// </summary>
 	public int power = 1;
 	public bool canControl = true;
@@ -128,13 +128,16 @@ public class Ship : MonoBehaviour
 
 	void OnCollisionEnter(Collision collision)
 	{
-		// Each contact is handled, so one collision with several contacts can award power or
-		// trigger death more than once.
+		// All contacts of one collision touch the same collider, so only the first is handled: one
+		// pickup raises power once and one hit kills once.
 		foreach (ContactPoint contact in collision.contacts)
 		{
 			if (contact.otherCollider.CompareTag("Powerup"))
 			{
-				power++;
+				if(power < 4)
+				{
+					power++;
+				}
 				Destroy(contact.otherCollider.gameObject);
 			}
 			if (contact.otherCollider.CompareTag("Enemy") || contact.otherCollider.CompareTag("EnemyBullet"))
@@ -148,6 +151,7 @@ public class Ship : MonoBehaviour
 				Transform tempGround = LevelManager.manager.transform.FindChild("YouDied");
 				tempGround.renderer.enabled = true;
 			}
+			break;
 		}
 	}
 }

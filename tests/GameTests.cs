@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -170,6 +171,32 @@ public class GameTests
 		Run(2f);
 		Assert.Equal(3, ship.power);
 		Assert.Empty(InScene<PowerUp>());
+	}
+
+	// Unity can report one touch as a collision with several contacts, all on the same collider.
+	static void Touch(Ship ship, GameObject other, int contacts)
+	{
+		ContactPoint contact = new ContactPoint { otherCollider = other.GetComponent<SphereCollider>() };
+		Collision collision = new Collision { contacts = Enumerable.Repeat(contact, contacts).ToArray() };
+		typeof(Ship).GetMethod("OnCollisionEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ship, new object[] { collision });
+	}
+
+	[Fact]
+	public void TouchWithSeveralContactsCountsOnceAndPowerStopsAtFour()
+	{
+		Ship ship = StartLevel();
+		StringWriter output = Output();
+		EnemyShip enemy = LevelManager.manager.enemyShipPrefab;
+		ship.power = 2;
+		Touch(ship, enemy.powerUp.gameObject, 2);
+		Assert.Equal(3, ship.power);
+		Touch(ship, enemy.powerUp.gameObject, 1);
+		Touch(ship, enemy.powerUp.gameObject, 1);
+		Assert.Equal(4, ship.power);
+
+		Touch(ship, enemy.gameObject, 2);
+		Assert.Equal(1, output.ToString().Split("sound: death").Length - 1);
+		Assert.Single(InScene<PlayerExplosionScript>());
 	}
 
 	[Fact]
