@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -178,7 +177,7 @@ public class GameTests
 	{
 		ContactPoint contact = new ContactPoint { otherCollider = other.GetComponent<SphereCollider>() };
 		Collision collision = new Collision { contacts = Enumerable.Repeat(contact, contacts).ToArray() };
-		typeof(Ship).GetMethod("OnCollisionEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ship, new object[] { collision });
+		Engine.Send(ship, "OnCollisionEnter", collision);
 	}
 
 	[Fact]

@@ -145,7 +145,7 @@ namespace UnityEngine
 		}
 
 		// Unity finds these messages by name, private or not.
-		static void Send(MonoBehaviour behaviour, string message, params object[] args)
+		public static void Send(MonoBehaviour behaviour, string message, params object[] args)
 		{
 			MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if(method != null)
